@@ -1,0 +1,10 @@
+public enum ButtonType
+{
+	IDLE,
+	JUMP,
+	ATTACK,
+	MOVE,
+	DIE,
+	NEXT,
+	PREV,
+}
