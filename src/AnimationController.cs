@@ -14,9 +14,11 @@ public class AnimationController{
 	}
 
 	public static void die(){
+		play ("die");
 	}
 
 	public static void fall(){
+		play ("fall");
 	}
 
 	public static void setAnimation(Animator anim){

@@ -129,4 +129,15 @@ public class GameTests
 		Assert.Equal(1, PlayerPrefs.GetFloat("Sound", 0));
 		Assert.All(sources, s => Assert.Equal(1, s.volume));
 	}
+
+	[Fact]
+	public void JumpDieAndFallSetTheirTriggersOnTheCharacter()
+	{
+		Animator character = new GameObject("Character").AddComponent<Animator>();
+		AnimationController.setAnimation(character);
+		AnimationController.jump();
+		AnimationController.die();
+		AnimationController.fall();
+		Assert.True(character.GetBool("jump") && character.GetBool("die") && character.GetBool("fall"));
+	}
 }
