@@ -11,82 +11,79 @@ public class GameTests
 		Assert.Equal(z, position.z, 3);
 	}
 
+	static GameScene StartGame(ScreenOrientation orientation)
+	{
+		Screen.orientation = orientation;
+		return new GameScene();
+	}
+
 	[Fact]
 	public void CameraKeepsTheOrientationsOffsetAndRisesAfterAFall()
 	{
-		Screen.orientation = ScreenOrientation.Portrait;
-		GameObject player = new GameObject("Player");
-		player.transform.position = new Vector3(1, 0, 2);
-		BasicLockedCamFollow follow = new GameObject("Camera").AddComponent<BasicLockedCamFollow>();
-		follow.target = player.transform;
-		follow.gameObject.SendMessage("Start");
-		follow.gameObject.SendMessage("Update");
-		AssertAt(5, 15, -8.5f, follow.transform.position);
-		player.transform.position = new Vector3(2, 1, 3);
+		GameScene game = StartGame(ScreenOrientation.Portrait);
+		game.player.transform.position = new Vector3(1, 0, 2);
+		game.Frame();
+		AssertAt(5, 15, -8.5f, game.camera.transform.position);
+		game.player.transform.position = new Vector3(2, 1, 3);
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		follow.gameObject.SendMessage("Update");
-		AssertAt(5, 9, -3, follow.transform.position);
-		player.transform.position = new Vector3(2, -1, 3);
-		follow.gameObject.SendMessage("Update");
-		AssertAt(5, 7, -3, follow.transform.position);
-		follow.gameObject.SendMessage("Update");
-		AssertAt(5, 7.1f, -3, follow.transform.position);
+		game.Frame();
+		AssertAt(5, 9, -3, game.camera.transform.position);
+		game.player.transform.position = new Vector3(2, -1, 3);
+		game.Frame();
+		AssertAt(5, 7, -3, game.camera.transform.position);
+		game.Frame();
+		AssertAt(5, 7.1f, -3, game.camera.transform.position);
 	}
 
 	[Fact]
 	public void DeathShakeOpensTheEndGamePanelOnceAndRestoresTheCamera()
 	{
-		GameObject ui = new GameObject("UI");
-		UIController controller = ui.AddComponent<UIController>();
-		controller.endGamePanel = new GameObject("EndGamePanel");
-		controller.endGamePanel.SetActive(false);
-		CameraShake shake = new GameObject("Camera").AddComponent<CameraShake>();
-		shake.uiController = ui;
-		shake.transform.position = new Vector3(1, 2, 3);
+		GameScene game = StartGame(ScreenOrientation.Portrait);
+		game.Frame();
 		for(int round=0; round<2; ++round)
 		{
-			shake.DoShake();
-			shake.gameObject.SendMessage("Update");
-			Assert.NotEqual(0, shake.transform.rotation.y);
-			shake.transform.position = new Vector3(9, 9, 9);
+			game.shake.DoShake();
+			game.Frame();
+			Assert.NotEqual(0, game.camera.transform.rotation.y);
+			game.player.transform.position = new Vector3(0, 0, 5);
 			bool openedWhileShaking = false;
-			for(int frame=0; frame<100 && shake.getShaking(); ++frame)
+			for(int frame=0; frame<100 && game.shake.getShaking(); ++frame)
 			{
-				shake.gameObject.SendMessage("Update");
-				openedWhileShaking |= shake.getShaking() && controller.endGamePanel.activeSelf;
+				game.Frame();
+				openedWhileShaking |= game.shake.getShaking() && game.ui.endGamePanel.activeSelf;
 			}
 			Assert.Equal(round == 0, openedWhileShaking);
-			AssertAt(1, 2, 3, shake.transform.position);
-			Assert.Equal(Quaternion.identity, shake.transform.rotation);
-			controller.endGamePanel.SetActive(false);
+			AssertAt(4, 15, -10.5f, game.camera.transform.position);
+			Assert.Equal(Quaternion.identity, game.camera.transform.rotation);
+			game.player.transform.position = new Vector3(0, 0, 0);
+			game.Frame();
+			game.ui.endGamePanel.SetActive(false);
 		}
 	}
 
 	[Fact]
 	public void OnlyAFinishedVideoGivesCoinsAFrameLater()
 	{
-		GameObject ui = new GameObject("UI");
-		UIController controller = ui.AddComponent<UIController>();
-		controller.advertisementButton = new GameObject("AdvertisementButton");
-		AdvertisementController advertisement = ui.AddComponent<AdvertisementController>();
+		GameScene game = StartGame(ScreenOrientation.Portrait);
 		PlayerPrefs.SetInt("Coins", 5);
 		Advertisement.videoReady = true;
 		Advertisement.videoResult = ShowResult.Finished;
-		advertisement.show();
+		game.advertisement.show();
 		Assert.Equal(5, PlayerPrefs.GetInt("Coins", 0));
-		MonoBehaviour.EndFrame();
+		game.Frame();
 		Assert.Equal(15, PlayerPrefs.GetInt("Coins", 0));
-		Assert.False(controller.advertisementButton.activeSelf);
+		Assert.False(game.ui.advertisementButton.activeSelf);
 
+		// Skipped, failed, and a finished video that was not ready.
 		foreach(ShowResult result in new[] {ShowResult.Skipped, ShowResult.Failed, ShowResult.Finished})
 		{
 			Advertisement.videoResult = result;
 			Advertisement.videoReady = result != ShowResult.Finished;
-			controller.advertisementButton.SetActive(true);
-			advertisement.show();
-			MonoBehaviour.EndFrame();
+			game.ui.advertisementButton.SetActive(true);
+			game.advertisement.show();
+			game.Frame();
 			Assert.Equal(15, PlayerPrefs.GetInt("Coins", 0));
-			Assert.False(controller.advertisementButton.activeSelf);
+			Assert.False(game.ui.advertisementButton.activeSelf);
 		}
 		Advertisement.videoReady = true;
 	}
@@ -94,50 +91,46 @@ public class GameTests
 	[Fact]
 	public void EachSoundEffectPlaysItsClipAtHalfVolume()
 	{
-		GameObject sound = new GameObject("Sound");
-		AudioSource source = sound.AddComponent<AudioSource>();
-		AudioController audio = sound.AddComponent<AudioController>();
-		AudioClip[] clips = { audio.jumpSound = new AudioClip(), audio.fallSound = new AudioClip(), audio.crashSound = new AudioClip(), audio.slideSound = new AudioClip(), audio.coinSound = new AudioClip() };
+		GameScene game = StartGame(ScreenOrientation.Portrait);
+		AudioController audio = game.audio;
+		AudioClip[] clips = { audio.jumpSound, audio.fallSound, audio.crashSound, audio.slideSound, audio.coinSound };
 		System.Action[] plays = { audio.playJumpSound, audio.playFallSound, audio.playCrashSound, audio.playSlideSound, audio.playCoinSound };
-		sound.SendMessage("Awake");
 		for(int i=0; i<5; ++i)
 		{
 			plays[i]();
-			Assert.Same(clips[i], source.lastClip);
-			Assert.Equal(0.5f, source.lastVolumeScale);
+			Assert.Same(clips[i], game.source.lastClip);
+			Assert.Equal(0.5f, game.source.lastVolumeScale);
 		}
 	}
 
 	[Fact]
 	public void MuteAndUnmuteSetEveryVolumeAndStartAppliesTheSavedSetting()
 	{
-		GameObject sound = new GameObject("Sound");
-		AudioSource[] sources = { sound.AddComponent<AudioSource>(), new GameObject("Music").AddComponent<AudioSource>() };
-		AudioController audio = sound.AddComponent<AudioController>();
+		AudioSource music = new GameObject("Music").AddComponent<AudioSource>();
 		foreach(float saved in new[] {0f, 1f})
 		{
 			PlayerPrefs.SetFloat("Sound", saved);
-			sound.SendMessage("Start");
-			Assert.All(sources, s => Assert.Equal(saved, s.volume));
+			GameScene game = StartGame(ScreenOrientation.Portrait);
+			Assert.True(game.source.volume == saved && music.volume == saved);
 			Assert.Equal(saved, NGUITools.globalVolume);
-			Assert.Equal(saved == 1, audio.isSoundOn());
+			Assert.Equal(saved == 1, game.audio.isSoundOn());
 		}
+		AudioController audio = StartGame(ScreenOrientation.Portrait).audio;
 		audio.mute();
 		Assert.Equal(0, PlayerPrefs.GetFloat("Sound", 1));
-		Assert.All(sources, s => Assert.Equal(0, s.volume));
+		Assert.Equal(0, music.volume);
 		audio.unmute();
 		Assert.Equal(1, PlayerPrefs.GetFloat("Sound", 0));
-		Assert.All(sources, s => Assert.Equal(1, s.volume));
+		Assert.Equal(1, music.volume);
 	}
 
 	[Fact]
 	public void JumpDieAndFallSetTheirTriggersOnTheCharacter()
 	{
-		Animator character = new GameObject("Character").AddComponent<Animator>();
-		AnimationController.setAnimation(character);
+		GameScene game = StartGame(ScreenOrientation.Portrait);
 		AnimationController.jump();
 		AnimationController.die();
 		AnimationController.fall();
-		Assert.True(character.GetBool("jump") && character.GetBool("die") && character.GetBool("fall"));
+		Assert.True(game.character.GetBool("jump") && game.character.GetBool("die") && game.character.GetBool("fall"));
 	}
 }

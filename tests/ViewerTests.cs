@@ -7,78 +7,39 @@ using Xunit;
 
 public class ViewerTests
 {
-	UnitManager manager;
-	UnitController[] units = new UnitController[10];
-	Animator[] animators = new Animator[10];
-	ButtonController[] buttons = new ButtonController[7];
+	UnitViewer viewer = new UnitViewer();
 
-	// The unit viewer as its scene holds it: ten units, their die effects and a button of each type.
-	public ViewerTests()
+	void ClickAndFrame(ButtonType type)
 	{
-		manager = new GameObject("UnitManager").AddComponent<UnitManager>();
-		manager.m_UnitPack = units;
-		manager.m_DieParticles = new GameObject[10];
-		for(int i=0; i<10; ++i)
-		{
-			units[i] = new GameObject("Unit" + i).AddComponent<UnitController>();
-			units[i].m_UnitNumber = i;
-			units[i].gameObject.SetActive(i == 0);
-			animators[i] = new GameObject("Model" + i).AddComponent<Animator>();
-			animators[i].transform.SetParent(units[i].transform);
-			manager.m_DieParticles[i] = new GameObject("Die" + i);
-			units[i].gameObject.SendMessage("Awake");
-		}
-		manager.gameObject.SendMessage("Awake");
-		for(int i=0; i<7; ++i)
-		{
-			GameObject button = new GameObject(((ButtonType)i).ToString());
-			button.AddComponent<MeshRenderer>();
-			button.AddComponent<BoxCollider2D>();
-			buttons[i] = button.AddComponent<ButtonController>();
-			buttons[i]._buttonType = (ButtonType)i;
-			buttons[i]._manager = manager;
-			button.SendMessage("Start");
-		}
-	}
-
-	void Click(ButtonType type)
-	{
-		buttons[(int)type].gameObject.SendMessage("OnMouseUpAsButton");
-		foreach(ButtonController button in buttons)
-			button.gameObject.SendMessage("Update");
-		MonoBehaviour.EndFrame();
-	}
-
-	bool Shown(ButtonType type)
-	{
-		return buttons[(int)type].GetComponent<MeshRenderer>().enabled && buttons[(int)type].GetComponent<BoxCollider2D>().enabled;
+		viewer.Click(type);
+		viewer.Frame();
 	}
 
 	int ActiveUnit()
 	{
-		return units.Single(u => u.gameObject.activeSelf).m_UnitNumber;
+		return viewer.units.Single(u => u.gameObject.activeSelf).m_UnitNumber;
 	}
 
 	[Fact]
 	public void NextAndPrevBrowseThePackAndHideAtItsEnds()
 	{
-		Click(ButtonType.NEXT);
-		Click(ButtonType.PREV);
-		Assert.Equal(0, ActiveUnit());
-		Assert.False(Shown(ButtonType.PREV));
 		for(int i=1; i<10; ++i)
 		{
-			Click(ButtonType.NEXT);
+			ClickAndFrame(ButtonType.NEXT);
 			Assert.Equal(i, ActiveUnit());
-			Assert.True(Shown(ButtonType.PREV));
-			Assert.Equal(new[] {3, 4, 5, 6, 8}.Contains(i), !Shown(ButtonType.MOVE));
-			Assert.Equal(i < 9, Shown(ButtonType.NEXT));
+			Assert.True(viewer.Shown(ButtonType.PREV));
+			Assert.Equal(new[] {3, 4, 5, 6, 8}.Contains(i), !viewer.Shown(ButtonType.MOVE));
+			Assert.Equal(i < 9, viewer.Shown(ButtonType.NEXT));
 		}
-		Click(ButtonType.PREV);
-		Assert.Equal(8, ActiveUnit());
-		Assert.True(Shown(ButtonType.NEXT));
+		for(int i=8; i>=0; --i)
+		{
+			ClickAndFrame(ButtonType.PREV);
+			Assert.Equal(i, ActiveUnit());
+			Assert.True(viewer.Shown(ButtonType.NEXT));
+			Assert.Equal(i > 0, viewer.Shown(ButtonType.PREV));
+		}
 
-		GameObject next = buttons[(int)ButtonType.NEXT].gameObject;
+		GameObject next = viewer.buttons[(int)ButtonType.NEXT].gameObject;
 		next.SendMessage("OnMouseDown");
 		Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), next.transform.localScale);
 		next.SendMessage("OnMouseUp");
@@ -88,33 +49,34 @@ public class ViewerTests
 	[Fact]
 	public void MotionButtonsSetTheirTriggerUnlessThatStatePlays()
 	{
-		animators[0].Play("Base Layer.Unit01_Jump");
-		Click(ButtonType.JUMP);
-		Assert.False(animators[0].GetBool("Jump"));
-		Click(ButtonType.IDLE);
-		Click(ButtonType.ATTACK);
-		Click(ButtonType.MOVE);
-		Assert.True(animators[0].GetBool("Idle") && animators[0].GetBool("Attack") && animators[0].GetBool("Move"));
-		animators[0].Play("Base Layer.Unit01_Idle");
-		Click(ButtonType.JUMP);
-		Assert.True(animators[0].GetBool("Jump"));
+		Animator animator = viewer.animators[0];
+		animator.Play("Base Layer.Unit01_Jump");
+		viewer.Click(ButtonType.JUMP);
+		Assert.False(animator.GetBool("Jump"));
+		viewer.Click(ButtonType.IDLE);
+		viewer.Click(ButtonType.ATTACK);
+		viewer.Click(ButtonType.MOVE);
+		Assert.True(animator.GetBool("Idle") && animator.GetBool("Attack") && animator.GetBool("Move"));
+		animator.Play("Base Layer.Unit01_Idle");
+		viewer.Click(ButtonType.JUMP);
+		Assert.True(animator.GetBool("Jump"));
 	}
 
 	[Fact]
 	public void DieSpawnsOneEffectAndRefusesSwitchingUntilTheUnitReturns()
 	{
-		units[0].transform.position = new Vector3(2, 0, 1);
-		buttons[(int)ButtonType.DIE].gameObject.SendMessage("OnMouseUpAsButton");
-		buttons[(int)ButtonType.DIE].gameObject.SendMessage("OnMouseUpAsButton");
-		buttons[(int)ButtonType.NEXT].gameObject.SendMessage("OnMouseUpAsButton");
-		GameObject[] effects = ((GameObject[])Object.FindObjectsOfType(typeof(GameObject))).Where(o => o.name == "Die0(Clone)").ToArray();
+		viewer.units[0].transform.position = new Vector3(2, 0, 1);
+		viewer.Click(ButtonType.DIE);
+		viewer.Click(ButtonType.DIE);
+		viewer.Click(ButtonType.NEXT);
+		GameObject[] effects = ((GameObject[])Object.FindObjectsOfType(typeof(GameObject))).Where(o => o && o.name == "DieEffect0(Clone)").ToArray();
 		Assert.Single(effects);
 		Assert.Equal(new Vector3(2, 0, 1), effects[0].transform.position);
-		Assert.False(units[0].gameObject.activeSelf);
+		Assert.False(viewer.units[0].gameObject.activeSelf);
 		Assert.Equal(0, UnitManager.__NowUnitNum);
-		Assert.True(Shown(ButtonType.NEXT));
+		Assert.True(viewer.Shown(ButtonType.NEXT));
 
-		MonoBehaviour.EndFrame();
+		viewer.Frame();
 		Assert.False(effects[0]);
 		Assert.Equal(0, ActiveUnit());
 	}
@@ -122,18 +84,8 @@ public class ViewerTests
 	[Fact]
 	public void ParticleFixStopsAndClearsThenPlaysAFrameLater()
 	{
-		GameObject effect = new GameObject("CFX");
-		effect.AddComponent<CFX_ShurikenThreadFix>();
-		ParticleSystem[] systems = { effect.AddComponent<ParticleSystem>(), new GameObject("Sparks").AddComponent<ParticleSystem>() };
-		systems[1].transform.SetParent(effect.transform);
-		foreach(ParticleSystem system in systems)
-		{
-			system.Play(true);
-			system.particleCount = 5;
-		}
-		effect.SendMessage("OnEnable");
-		Assert.All(systems, s => Assert.True(!s.isPlaying && s.particleCount == 0));
-		MonoBehaviour.EndFrame();
-		Assert.All(systems, s => Assert.True(s.isPlaying));
+		Assert.All(viewer.particles, p => Assert.True(!p.isPlaying && p.particleCount == 0));
+		viewer.Frame();
+		Assert.All(viewer.particles, p => Assert.True(p.isPlaying));
 	}
 }
