@@ -35,15 +35,9 @@ Console.WriteLine("A frame later: effect alive " + (bool)effects[0] + ", " + vie
 
 GameScene game = new GameScene();
 foreach(Vector3 position in new[] {new Vector3(0, 0, 0), new Vector3(1, 0, 5), new Vector3(1, -1, 6), new Vector3(1, -2, 7)})
-{
-	game.player.transform.position = position;
-	game.Frame();
-	Console.WriteLine(Screen.orientation + ": player at " + At(position) + ", camera at " + At(game.camera.transform.position));
-}
+	Follow(position);
 Screen.orientation = ScreenOrientation.LandscapeLeft;
-game.player.transform.position = new Vector3(1, 0, 8);
-game.Frame();
-Console.WriteLine(Screen.orientation + ": player at " + At(game.player.transform.position) + ", camera at " + At(game.camera.transform.position));
+Follow(new Vector3(1, 0, 8));
 game.shake.DoShake();
 int frames = 0, panelFrame = 0;
 while(game.shake.getShaking())
@@ -80,6 +74,13 @@ AnimationController.jump();
 AnimationController.die();
 AnimationController.fall();
 Console.WriteLine("Character triggers: " + string.Join(", ", new[] {"jump", "die", "fall"}.Select(t => t + " " + game.character.GetBool(t))));
+
+void Follow(Vector3 position)
+{
+	game.player.transform.position = position;
+	game.Frame();
+	Console.WriteLine(Screen.orientation + ": player at " + At(game.player.transform.position) + ", camera at " + At(game.camera.transform.position));
+}
 
 static string At(Vector3 p)
 {
