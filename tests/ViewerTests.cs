@@ -69,7 +69,7 @@ public class ViewerTests
 		viewer.Click(ButtonType.DIE);
 		viewer.Click(ButtonType.DIE);
 		viewer.Click(ButtonType.NEXT);
-		GameObject[] effects = ((GameObject[])Object.FindObjectsOfType(typeof(GameObject))).Where(o => o && o.name == "DieEffect0(Clone)").ToArray();
+		GameObject[] effects = ((GameObject[])Object.FindObjectsOfType(typeof(GameObject))).Where(o => o.name == "DieEffect0(Clone)").ToArray();
 		Assert.Single(effects);
 		Assert.Equal(new Vector3(2, 0, 1), effects[0].transform.position);
 		Assert.False(viewer.units[0].gameObject.activeSelf);
