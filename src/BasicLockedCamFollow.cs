@@ -10,7 +10,7 @@ public class BasicLockedCamFollow : MonoBehaviour {
 	public float camZPos = -7.0f;					// the distance in the z axis
 	public float dampTime = 0.15f;
 	private ScreenOrientation screenOrientation;
-	private float fall = 8.0F;
+	private float fall = Constants.CAMERA_INITIAL_FALL_SPEED;
 
 	void  Start (){
 		transform.position = new Vector3 (camXPos, camYPos, camZPos);
@@ -36,7 +36,7 @@ public class BasicLockedCamFollow : MonoBehaviour {
 		// per frame: 8.0, 8.1, 8.2.
 		if (((camYPos - target.transform.position.y) > (camYPos + 0.6f))) {
 			camYPos = fall;
-			fall = fall + 0.1f;
+			fall = fall + Constants.CAMERA_FALL_ACCELERATION;
 		}
 		Vector3 point = new Vector3(camXPos+x, camYPos + target.transform.position.y, z+camZPos);
 		transform.position = point;
